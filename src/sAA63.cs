@@ -57,9 +57,7 @@ namespace sAA63
             foreach (var item in list)
             {
                 mlog(item.Text);
-                // IndexOf(...) > 0 misses a match at position 0. The button text must hold "6.3"
-                // after at least one character.
-                if (item.Text.IndexOf("6.3") > 0)
+                if (item.Text.IndexOf("6.3") >= 0)
                 {
                     item.Click();
                     break;
@@ -120,23 +118,30 @@ namespace sAA63
             // node skips that section entirely.
             if (m_pre.Step02 != null)
             {
-                ProccessStepII(m_pre);                
+                if (ProccessStepII(m_pre) < 0)
+                {
+                    return;
+                }
             }
             if (m_pre.Step03 != null)
             {
-                ProccessStepIII(m_pre);
+                if (ProccessStepIII(m_pre) < 0)
+                {
+                    return;
+                }
             }
             if (m_pre.Step04 != null)
             {
-                ProccessStepIV(m_pre);
+                if (ProccessStepIV(m_pre) < 0)
+                {
+                    return;
+                }
             }
             if (m_pre.Step05 != null)
             {
                 ProccessStepV(m_pre);
             }
 
-            // This success message also shows when a section method returned -1, because those
-            // return codes are not checked here.
             MessageBox.Show("Η διαδικασία ολοκληρώθηκε με επιτυχία!", "Ενημέρωση");
             if (m_pre.mCloseOnComplete)
             {
@@ -1561,9 +1566,7 @@ namespace sAA63
             else
             {
                 driver = new InternetExplorerDriver();
-                // TimeSpan.Add returns a new value and does not change ImplicitWait, so this line
-                // leaves the implicit wait as it was.
-                driver.Manage().Timeouts().ImplicitWait.Add(new TimeSpan(0, 0, 50));
+                driver.Manage().Timeouts().ImplicitWait = new TimeSpan(0, 0, 50);
             }                       
 
             // wait covers short waits of 30 s. waitMore allows 180 s for postbacks and uploads.
