@@ -13,6 +13,7 @@ namespace sAA63
         public string mBrowser;
         public int mSpeed = 1000;
         public bool mCloseOnComplete;
+        public string mUrl = "https://www.ependyseis.gr/mis/";
         public clStep02 Step02;
         public clStep03 Step03;
         public clStep04 Step04;

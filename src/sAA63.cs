@@ -35,7 +35,7 @@ namespace sAA63
             clAA63 m_pre = LoadSettings();
             String script = "";
             LoadDrivers(m_pre);                        
-            String mUrl = "https://www.ependyseis.gr/mis/";
+            String mUrl = m_pre.mUrl;
             
             mlog("Procedure Started");
             driver.Navigate().GoToUrl(mUrl);
