@@ -31,9 +31,20 @@ namespace sAA63.Tests
             ProcessStartInfo psi = new ProcessStartInfo("setsid", "mono sAA63.exe") { WorkingDirectory = mDir, UseShellExecute = false };
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
             mProc = Process.Start(psi);
-            string w = Run("timeout", "60 xdotool search --sync --name sAA63").Split('\n')[0];
-            Thread.Sleep(1000);
-            Run("xdotool", "mousemove --window " + w + " 40 22 click 1");
+            // The Start button once it is shown; a click that leaves no trace (a log or a driver)
+            // within 15 s was lost on a slow start, and is given again.
+            string w = Run("timeout", "60 xdotool search --sync --onlyvisible --name ^Start$").Split('\n')[0];
+            for (int i = 0; i < 3 && !Started(); i++)
+            {
+                Thread.Sleep(1000);
+                Run("xdotool", "mousemove --window " + w + " 40 12 click 1");
+                WaitFor(Started, 15);
+            }
+        }
+
+        private bool Started()
+        {
+            return Log() != "" || Processes().Any(p => p.StartsWith("chrom"));
         }
 
         /// <summary>The day's Log_yy.MM.dd.txt, or "" before the program writes it.</summary>
