@@ -37,7 +37,7 @@ namespace sAA63.Tests
             for (int i = 0; i < 3 && !Started(); i++)
             {
                 Thread.Sleep(1000);
-                Run("xdotool", "mousemove --window " + w + " 40 12 click 1");
+                Click(w);
                 WaitFor(Started, 15);
             }
         }
