@@ -31,11 +31,12 @@ namespace sAA63.Tests
             ProcessStartInfo psi = new ProcessStartInfo("setsid", "mono sAA63.exe") { WorkingDirectory = mDir, UseShellExecute = false };
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
             mProc = Process.Start(psi);
-            // The Start button once it is shown; a click that leaves no trace (a log or a driver)
-            // within 15 s was lost on a slow start, and is given again.
-            string w = Run("timeout", "60 xdotool search --sync --onlyvisible --name ^Start$").Split('\n')[0];
+            // The Start button once it is shown, and a click on it; a search that comes back empty
+            // (seen after another run's windows closed), or a click that leaves no trace (a log or
+            // a driver) within 15 s, is made again.
             for (int i = 0; i < 3 && !Started(); i++)
             {
+                string w = Run("timeout", "60 xdotool search --sync --onlyvisible --name ^Start$").Split('\n')[0];
                 Thread.Sleep(1000);
                 Click(w);
                 WaitFor(Started, 15);
