@@ -164,8 +164,8 @@ namespace sAA63
                 mDelay(m_pre.mSpeed);
                 // Waits up to 180 s for the first civic-compartment label to hold at least 2
                 // characters, a sign the edit form has loaded its data. While the element is
-                // absent, FirstOrDefault yields null. The resulting exception is only ignored if
-                // WebDriverWait's ignored types include it.
+                // absent, FirstOrDefault yields null, and the wait ignores the resulting
+                // NullReferenceException and tries again.
                 waitMore.Until(d => d.FindElements(By.ClassName("CNT_CivicCompartment")).FirstOrDefault()
                 .FindElements(By.ClassName("detail-label")).FirstOrDefault().Text.Length >= 2);
                 mlog("---> fixed?");
@@ -1572,6 +1572,9 @@ namespace sAA63
             // wait covers short waits of 30 s. waitMore allows 180 s for postbacks and uploads.
             wait = new WebDriverWait(driver, TimeSpan.FromSeconds(30));
             waitMore = new WebDriverWait(driver, TimeSpan.FromSeconds(180));
+            // A condition that reads an element not rendered yet gets null from FirstOrDefault.
+            wait.IgnoreExceptionTypes(typeof(NullReferenceException));
+            waitMore.IgnoreExceptionTypes(typeof(NullReferenceException));
             js = (driver as IJavaScriptExecutor);
 
         }
