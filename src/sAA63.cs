@@ -33,6 +33,10 @@ namespace sAA63
          private void btnStart_Click(object sender, EventArgs e)
         {
             clAA63 m_pre = LoadSettings();
+            if (m_pre == null)
+            {
+                return;
+            }
             String script = "";
             LoadDrivers(m_pre);                        
             String mUrl = m_pre.mUrl;
@@ -1500,8 +1504,8 @@ namespace sAA63
 
          /// <summary>
          /// Reads sample.xml beside the executable into clAA63. On a missing or malformed file it
-         /// shows an error and asks the application to exit. The deserialize error is then
-         /// rethrown, so the caller never gets a partial object.
+         /// shows an error and asks the application to exit. A missing file gives null, and the
+         /// deserialize error is rethrown, so the caller never gets a partial object.
          /// </summary>
          private clAA63 LoadSettings()
         {
@@ -1512,9 +1516,10 @@ namespace sAA63
                 string mmsg = "Δεν βρέθηκε το αρχείο sample.xml! H εφαρμογή θα τερματιστεί!";
                 mlog(mmsg);
                 MessageBox.Show(mmsg, "Προσοχή!", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                // Application.Exit only queues the shutdown. Execution goes on to the
-                // StreamReader, which throws for the missing file.
+                // Application.Exit only queues the shutdown, so the caller is handed null and
+                // stops.
                 Application.Exit();
+                return null;
             };
 
             using (StreamReader sr = new StreamReader(Application.StartupPath + "\\sample.xml"))
