@@ -1591,9 +1591,11 @@ namespace sAA63
         private void mlog(string s)
         {
             txtLog.AppendText((s + Environment.NewLine));
-            // DoEvents lets the form repaint while the long run blocks the UI thread. It also lets
-            // a second Start click run re-entrantly.
+            // DoEvents lets the form repaint while the long run blocks the UI thread. Start is
+            // disabled meanwhile, so a second click does not run the handler re-entrantly.
+            btnStart.Enabled = false;
             Application.DoEvents();
+            btnStart.Enabled = true;
             StreamWriter ofs = null;
             string myLogFile = "Log_" + System.DateTime.Now.ToString("yy.MM.dd") + ".txt";
             string LogFile = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, myLogFile);
