@@ -47,11 +47,11 @@ namespace sAA63
             var x = wait.Until(d => d.FindElement(By.Id("LoginControl1_txtLoginName")));
             script = setValueOfElement("#LoginControl1_txtLoginName", m_pre.mUsername);
             js.ExecuteScript(script);
-            Thread.Sleep((int)m_pre.mSpeed);
+            Thread.Sleep(m_pre.mSpeed);
             x = wait.Until(d => d.FindElement(By.Id("LoginControl1_txtPassword")));
             script = setValueOfElement("#LoginControl1_txtPassword", m_pre.mPassword);            
             js.ExecuteScript(script);
-            Thread.Sleep((int)m_pre.mSpeed);
+            Thread.Sleep(m_pre.mSpeed);
             x = wait.Until(d => d.FindElement(By.Id("LoginControl1_btnLogin")));
             x.Click();
             wait.Until(d => d.FindElements(By.Id("MenuFrame")).Count > 0);
@@ -73,14 +73,13 @@ namespace sAA63
             foreach (var item in slist)
             {
                 mlog(item.Text);
-                // Items without an href are skipped, so GetAttribute(...).ToString() below is
-                // never reached with null.
+                // Items without an href are skipped, so mHref below is never null.
                 if (item.GetAttribute("href") == null)
                 {
                     mlog("null");
                     continue;
                 }
-                String mHref = item.GetAttribute("href").ToString();
+                String mHref = item.GetAttribute("href");
                 mlog(mHref);
                 // Only the menu link whose href holds this call id is clicked. If none matches, no
                 // click happens and the ContentFrame wait below times out.
@@ -1484,8 +1483,7 @@ namespace sAA63
                 // insert, so the row is not committed before the upload postback ends.
                 wait.Until( x=> 
                 {
-                    IJavaScriptExecutor ixj = (OpenQA.Selenium.IJavaScriptExecutor)driver;
-                    return ixj.ExecuteScript("return document.readyState").Equals("complete");
+                    return js.ExecuteScript("return document.readyState").Equals("complete");
                 });
                 mlog("Should be OK!");
 
@@ -1520,7 +1518,7 @@ namespace sAA63
                 // stops.
                 Application.Exit();
                 return null;
-            };
+            }
 
             using (StreamReader sr = new StreamReader(Application.StartupPath + "\\sample.xml"))
             {
@@ -1580,7 +1578,7 @@ namespace sAA63
             // A condition that reads an element not rendered yet gets null from FirstOrDefault.
             wait.IgnoreExceptionTypes(typeof(NullReferenceException));
             waitMore.IgnoreExceptionTypes(typeof(NullReferenceException));
-            js = (driver as IJavaScriptExecutor);
+            js = driver as IJavaScriptExecutor;
 
         }
 
@@ -1590,7 +1588,7 @@ namespace sAA63
         /// </summary>
         private void mlog(string s)
         {
-            txtLog.AppendText((s + Environment.NewLine));
+            txtLog.AppendText(s + Environment.NewLine);
             // DoEvents lets the form repaint while the long run blocks the UI thread. Start is
             // disabled meanwhile, so a second click does not run the handler re-entrantly.
             btnStart.Enabled = false;
