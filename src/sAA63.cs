@@ -57,8 +57,8 @@ namespace sAA63
             wait.Until(d => d.FindElements(By.Id("MenuFrame")).Count > 0);
             driver.SwitchTo().Frame("MenuFrame");
             wait.Until(d => d.FindElements(By.Id("cspbButtons")).Count > 0);
-            List<IWebElement> list = driver.FindElements(By.ClassName("cspbBtn")).ToList();
-            foreach (var item in list)
+            List<IWebElement> menuButtons = driver.FindElements(By.ClassName("cspbBtn")).ToList();
+            foreach (var item in menuButtons)
             {
                 mlog(item.Text);
                 if (item.Text.IndexOf("6.3") >= 0)
@@ -69,8 +69,8 @@ namespace sAA63
             }
             mDelay(2 * m_pre.mSpeed);
             wait.Until(d => d.FindElements(By.ClassName("cspbItm")).Count() > 1);
-            List<IWebElement> slist = driver.FindElements(By.ClassName("cspbItm")).ToList();
-            foreach (var item in slist)
+            List<IWebElement> menuItems = driver.FindElements(By.ClassName("cspbItm")).ToList();
+            foreach (var item in menuItems)
             {
                 mlog(item.Text);
                 // Items without an href are skipped, so mHref below is never null.
@@ -95,11 +95,11 @@ namespace sAA63
             wait.Until(d => d.FindElements(By.Id("Indexselect1xuwgListIndex_r_0")).Count > 0);
             // Opens the first row of the application list. FirstOrDefault gives null if the row
             // has no link, and then Click throws.
-            IWebElement cDiv1 = driver.FindElement(By.Id("Indexselect1xuwgListIndex_r_0")).FindElements(By.TagName("a")).FirstOrDefault();
-            cDiv1.Click();
+            IWebElement rowLink = driver.FindElement(By.Id("Indexselect1xuwgListIndex_r_0")).FindElements(By.TagName("a")).FirstOrDefault();
+            rowLink.Click();
             wait.Until(d => d.FindElements(By.Id("cspbButtons")).Count > 0);            
-            List<IWebElement> list2 = driver.FindElement(By.Id("cspbButtons")).FindElements(By.TagName("a")).ToList();
-            foreach (var item in list2)
+            List<IWebElement> commandLinks = driver.FindElement(By.Id("cspbButtons")).FindElements(By.TagName("a")).ToList();
+            foreach (var item in commandLinks)
             {
                 if (item.Text == null)
                 {
@@ -1668,9 +1668,9 @@ namespace sAA63
         private void clickStep(string stepName)
         {
             wait.Until(d => d.FindElements(By.Id("stepsTable")).Count() > 0);
-            List<IWebElement> list3 = driver.FindElement(By.Id("stepsTable")).FindElements(By.TagName("a")).ToList();
+            List<IWebElement> stepLinks = driver.FindElement(By.Id("stepsTable")).FindElements(By.TagName("a")).ToList();
             mlog("STEPS");
-            foreach (var item in list3)
+            foreach (var item in stepLinks)
             {
                 if (item.Text == null)
                 {
